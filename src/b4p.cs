@@ -234,10 +234,11 @@ namespace Dbasic {
 				tdRunning=Thread.CurrentThread;
 				b4pdir=Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
 				cPPC="true";
-				// A desktop CodeBase starts with "file:\". That prefix is stripped, and cPPC
-				// becomes "false" only when the platform is not Windows CE.
-				if (b4pdir.StartsWith("file:\\")) {
-					b4pdir=(b4pdir).Remove(0,6);
+				// A desktop CodeBase starts with "file:" and a separator ("file:\C:\..." on Windows,
+				// "file:/..." elsewhere). "file:" and a separator before a drive letter are stripped,
+				// and cPPC becomes "false" only when the platform is not Windows CE.
+				if (b4pdir.StartsWith("file:"+Path.DirectorySeparatorChar)) {
+					b4pdir=(b4pdir).Remove(0,5).TrimStart('\\');
 					if (Environment.OSVersion.Platform!=PlatformID.WinCE) cPPC="false";
 				}
 			var__main_args=args;
