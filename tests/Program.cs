@@ -47,6 +47,12 @@ sealed class Program : IDisposable {
 		return (T)App.htControls["__main_" + name];
 	}
 
+	// A pixel of a form's picture layer.
+	public System.Drawing.Color Pixel(string form, int x, int y) {
+		System.Drawing.Bitmap picture = (System.Drawing.Bitmap)typeof(CEnhancedForm).GetField("picture", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Control<CEnhancedForm>(form));
+		return Ui(() => picture.GetPixel(x, y));
+	}
+
 	public string Var(string name) {
 		return (string)typeof(b4p).GetField("var__main_" + name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App);
 	}

@@ -56,7 +56,9 @@ static class TideService {
 
 	static void Serve(NetworkStream stream) {
 		StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-		string[] request = (reader.ReadLine() ?? "").Split(' ');
+		string line = reader.ReadLine();
+		if (line == null) return;
+		string[] request = line.Split(' ');
 		while (!string.IsNullOrEmpty(reader.ReadLine())) {
 		}
 		// The target is a whole address when it comes through a proxy, else a path.
