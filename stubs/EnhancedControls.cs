@@ -244,6 +244,11 @@ namespace Dbasic.EnhancedControls {
 		public string name;
 		public CEnhancedLabel(b4p app) {
 		}
+		// Draws a last line that fits only in part too, as Windows does, where Mono's label leaves it out.
+		protected override void OnPaint(PaintEventArgs e) {
+			using (SolidBrush brush = new SolidBrush(ForeColor))
+				e.Graphics.DrawString(Text, Font, brush, ClientRectangle);
+		}
 	}
 
 	public class CEnhancedPanel : Panel {
