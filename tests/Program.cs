@@ -18,12 +18,13 @@ sealed class Program : IDisposable {
 	public CEnhancedForm Main;
 	private Thread thread;
 
-	// Removes what an earlier run wrote, writes the given files ("name", "content", ...), and starts.
-	public static Program Start(params string[] files) {
+	// Removes what an earlier run wrote, writes the given files ("name", text or bytes, ...), and starts.
+	public static Program Start(params object[] files) {
 		foreach (string written in new[] { "shio.ini", "lastdata.ini", "tide.png" })
 			File.Delete(Path.Combine(Dir, written));
 		for (int i = 0; i < files.Length; i += 2)
-			File.WriteAllText(Path.Combine(Dir, files[i]), files[i + 1]);
+			if (files[i + 1] is byte[]) File.WriteAllBytes(Path.Combine(Dir, (string)files[i]), (byte[])files[i + 1]);
+			else File.WriteAllText(Path.Combine(Dir, (string)files[i]), (string)files[i + 1]);
 		Program program = new Program();
 		program.thread = new Thread(() => new b4p(new string[0]));
 		program.thread.SetApartmentState(ApartmentState.STA);

@@ -16,6 +16,8 @@ public class StartTests {
 			Assert.True(p.Ui(() => p.Control<Panel>("pansetting").Visible));
 			Assert.Equal(DateTime.Now.ToString("zzz").Replace(":", "."), p.Ui(() => p.Control<TextBox>("txtzt").Text));
 			Assert.Equal(3m, p.Ui(() => p.Control<NumericUpDown>("numglen").Value));
+			Assert.False(p.Ui(() => p.Control<Button>("buttnext").Enabled || p.Control<Button>("buttprev").Enabled || p.Control<Button>("butttoday").Enabled));
+			Assert.Equal(System.Drawing.Color.White.ToArgb(), p.Pixel("frmmain", 120, 100).ToArgb());
 			Assert.True(p.Quiet());
 		}
 	}
