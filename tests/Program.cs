@@ -25,6 +25,11 @@ sealed class Program : IDisposable {
 		for (int i = 0; i < files.Length; i += 2)
 			if (files[i + 1] is byte[]) File.WriteAllBytes(Path.Combine(Dir, (string)files[i]), (byte[])files[i + 1]);
 			else File.WriteAllText(Path.Combine(Dir, (string)files[i]), (string)files[i + 1]);
+		return Run();
+	}
+
+	// Starts with the files as they are.
+	public static Program Run() {
 		Program program = new Program();
 		program.thread = new Thread(() => new b4p(new string[0]));
 		program.thread.SetApartmentState(ApartmentState.STA);
