@@ -66,4 +66,15 @@ public class SettingsTests {
 			Assert.NotEqual(Color.White.ToArgb(), p.Pixel("frmabout", 60, 40).ToArgb());
 		}
 	}
+
+	[Fact]
+	public void BacklightTogglesItsMenuCheck() {
+		using (Program p = Program.Start()) {
+			Dbasic.b4p.del0 backlight = (Dbasic.b4p.del0)p.App.htSubs["__main_mnubacklight_click"];
+			MenuItem menu = p.Control<MenuItem>("mnubacklight");
+			Assert.False(p.Ui(() => menu.Enabled || p.Control<MenuItem>("mnuminimize").Enabled));
+			Assert.True(p.Ui(() => { backlight(); return menu.Checked; }));
+			Assert.False(p.Ui(() => { backlight(); return menu.Checked; }));
+		}
+	}
 }
