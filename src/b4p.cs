@@ -1233,6 +1233,9 @@ namespace Dbasic {
 				__main_response.Close();
 				return "";
 			} catch (Exception __exception__) {
+				// The file and the response are released, so the next download can open them.
+				if (htStreams.Contains("_main_c1")) { ((IStream)htStreams["_main_c1"]).Close(); htStreams.Remove("_main_c1"); }
+				if (__main_response.Value != null) __main_response.Close();
 				ShowError(__exception__,"__main_downloadfile");
 				return "";
 			}

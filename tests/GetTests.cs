@@ -68,6 +68,41 @@ public class GetTests {
 	}
 
 	[Fact]
+	public void AGraphCutOffMidwayLeavesTheNextGetWorking() {
+		// Answers the page, then sends part of the graph and drops the connection.
+		TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
+		cut.Start();
+		new System.Threading.Thread(() => {
+			while (true) {
+				using (TcpClient client = cut.AcceptTcpClient()) {
+					NetworkStream stream = client.GetStream();
+					StreamReader reader = new StreamReader(stream);
+					bool png = reader.ReadLine().Contains("type=png");
+					while (reader.ReadLine() != "") { }
+					byte[] head = System.Text.Encoding.ASCII.GetBytes(png ? "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\n\r\n4000\r\n"
+						: "HTTP/1.1 200 OK\r\nConnection: close\r\n\r\n<p><img src=\"tideshow.cgi?type=png\" alt=\"\">");
+					stream.Write(head, 0, head.Length);
+					if (png) stream.Write(new byte[10000], 0, 10000);
+				}
+			}
+		}) { IsBackground = true }.Start();
+		IWebProxy proxy = WebRequest.DefaultWebProxy;
+		WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port);
+		using (Program p = Program.Start()) {
+			try {
+				p.Press("imgbuttconnect");
+				Assert.StartsWith("An error occurred on sub __main_downloadfile.", Program.Answer("Yes"));
+				Assert.Equal("Connection error or device is offline.", Program.Answer("OK"));
+			} finally {
+				WebRequest.DefaultWebProxy = proxy;
+				cut.Stop();
+			}
+			Get(p, 3, new DateTime(2025, 6, 1), 1, 1);
+			Assert.Equal("true", p.Var("hasdata"));
+		}
+	}
+
+	[Fact]
 	public void CoordinatesTakeTheSignOfSouthAndWest() {
 		using (Program p = Program.Start()) {
 			p.Ui(() => p.Control<ListBox>("lstsmall").Items.AddRange(new object[] { "Santa Barbara", "Santa Barbara", "34.4033° N, 119.6917° W" }));
