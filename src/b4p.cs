@@ -324,10 +324,10 @@ namespace Dbasic {
 
 		private string __main_gettimezone() {
 			try {
-				// "zzz" formats the local UTC offset, such as "+09:00". The colon is replaced with
-				// a dot so the text parses as a decimal number of hours.
+				// "zzz" formats the local UTC offset, such as "+05:30". It is turned into a decimal
+				// number of hours, such as "+05.50".
 				timeFormat="zzz".Replace("M","m").Replace("S","s").Replace("T","t");
-				var__main_zt = new DateTime((long)(double)DateTime.Now.Ticks).ToString(this.timeFormat,cul).Replace(":",".");
+				var__main_zt = TimeSpan.Parse(new DateTime((long)(double)DateTime.Now.Ticks).ToString(this.timeFormat,cul).TrimStart('+'),cul).TotalHours.ToString("+00.00;-00.00",cul);
 				// timeFormat is a shared field, so it is reset for other callers.
 				timeFormat="HH:mm:ss".Replace("M","m").Replace("S","s").Replace("T","t");
 				return var__main_zt;
