@@ -1,10 +1,9 @@
 // A plain stand-in for the handheld device's Hardware library: the device is not here. Garbage
-// collection and the runtime's version are real; the backlight only keeps the state it was given,
-// and the Today screen does not exist, so ShowTodayScreen does nothing.
+// collection and the runtime's version are real; the backlight and the Today screen do not exist,
+// so their calls do nothing.
 using System;
 
 public class Hardware {
-	private bool backLightOn;
 	public void GCCollect() {
 		GC.Collect();
 	}
@@ -12,10 +11,8 @@ public class Hardware {
 		get { return Environment.Version.ToString(); }
 	}
 	public void BackLightOn() {
-		backLightOn = true;
 	}
 	public void BackLightNormal() {
-		backLightOn = false;
 	}
 	public void ShowTodayScreen() {
 	}
