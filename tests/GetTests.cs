@@ -73,7 +73,7 @@ public class GetTests {
 		TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
 		cut.Start();
 		new System.Threading.Thread(() => {
-			while (true) {
+			for (int request = 0; request < 2; request++) {
 				using (TcpClient client = cut.AcceptTcpClient()) {
 					NetworkStream stream = client.GetStream();
 					StreamReader reader = new StreamReader(stream);
