@@ -14,7 +14,7 @@ public class StartTests {
 			Assert.Equal("Brest, France", p.Ui(() => sites.GetCell("Site", 0, true)));
 			Assert.Equal("Yokohama, Japan", p.Ui(() => sites.GetCell("Site", 4, true)));
 			Assert.True(p.Ui(() => p.Control<Panel>("pansetting").Visible));
-			Assert.Equal(DateTime.Now.ToString("zzz").Replace(":", "."), p.Ui(() => p.Control<TextBox>("txtzt").Text));
+			Assert.Equal(TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours.ToString("+00.00;-00.00", Dbasic.b4p.cul), p.Ui(() => p.Control<TextBox>("txtzt").Text));
 			Assert.Equal(3m, p.Ui(() => p.Control<NumericUpDown>("numglen").Value));
 			Assert.False(p.Ui(() => p.Control<Button>("buttnext").Enabled || p.Control<Button>("buttprev").Enabled || p.Control<Button>("butttoday").Enabled));
 			Assert.Equal(System.Drawing.Color.White.ToArgb(), p.Pixel("frmmain", 120, 100).ToArgb());
