@@ -35,7 +35,7 @@ sealed class Program : IDisposable {
 		program.thread.SetApartmentState(ApartmentState.STA);
 		program.thread.IsBackground = true;
 		program.thread.Start();
-		program.Main = (CEnhancedForm)Wait(() => Application.OpenForms.OfType<CEnhancedForm>().FirstOrDefault(f => f.name == "__main_frmmain" && f.IsHandleCreated));
+		program.Main = Wait(() => Application.OpenForms.OfType<CEnhancedForm>().FirstOrDefault(f => f.name == "__main_frmmain" && f.IsHandleCreated));
 		program.App = (b4p)typeof(CEnhancedForm).GetField("app", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program.Main);
 		return program;
 	}
